@@ -1,0 +1,15 @@
+/*
+ * Declares a component whose Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class Bin : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {	
+	}
+}

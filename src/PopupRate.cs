@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PopupRate : Popup
+{
+    override public void EndPopup()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -65,6 +65,7 @@ public class GameController : MonoBehaviour
         scalePicker = Camera.main.orthographicSize * 2 / Screen.height;
 
         isFinished = false;
+        DestroyHistory();
 
 
         hint = PlayerPrefs.GetInt("Hint");

@@ -569,9 +569,11 @@ namespace UnityEngine
             due.ForEach(a => a());
             if (Input.down)
             {
-                pressedPiece = Hit(g => !InCanvas(g) && g.components.Any(c => Method(c.GetType(), "OnMouseDown") != null));
                 if (pressedButton == null)
                     pressedButton = Hit(g => g.GetComponent<Button>() != null)?.GetComponent<Button>();
+                // A press on a button is the button's alone.
+                if (pressedButton == null)
+                    pressedPiece = Hit(g => !InCanvas(g) && g.components.Any(c => Method(c.GetType(), "OnMouseDown") != null));
                 if (pressedPiece)
                     SendAll(pressedPiece, "OnMouseDown");
             }

@@ -50,7 +50,6 @@ public class Shop : MonoBehaviour
 
     void Escape()
     {
-        Controller.main.SoundButton();
         Destroy(gameObject);
     }
     public void UpdateHintInfo()

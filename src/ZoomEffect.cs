@@ -24,7 +24,7 @@ public class ZoomEffect : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
 								// so x and y end up equal.
 								float minScale = transform.localScale.x;
 								float maxScale = minScale + 0.1f;
-								Vector2 currentScale = new Vector2 (minScale, minScale);
+								Vector3 currentScale = new Vector3 (minScale, minScale, transform.localScale.z);
 								// Growth is not interrupted when the pointer leaves. At one unit
 								// per second, the 0.1 step takes about 0.1 s.
 								while (currentScale.x < maxScale) {

@@ -32,6 +32,7 @@ public class EffectTests
         Play.Start();
         Play.Do("hover Level");
         Assert.Equal(1.1f, Play.Find("Level").transform.localScale.x, 3);
+        Assert.Equal(1f, Play.Find("Level").transform.localScale.z);
         Play.Do("unhover Level");
         Assert.Equal(1f, Play.Find("Level").transform.localScale.x, 3);
     }

@@ -27,7 +27,7 @@ public class DrawLine : MonoBehaviour
 	{
 		// Start runs before the first Update, so pointLight exists when Update moves it. The
 		// light's size is twice the wire's width.
-		pointLight = (GameObject)Instantiate (GameController.main.pointLightPrefab);
+		pointLight = Instantiate (GameController.main.pointLightPrefab);
 		pointLight.transform.localScale = new Vector2 (GameController.scale * 10, GameController.scale * 10);
 	}
 

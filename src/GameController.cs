@@ -76,7 +76,7 @@ public class GameController : MonoBehaviour
 
     void Update()
     {
-        picker = (Vector2)(Input.mousePosition - screenHalfSize) * scalePicker;
+        picker = (Input.mousePosition - screenHalfSize) * scalePicker;
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -112,7 +112,7 @@ public class GameController : MonoBehaviour
             }
             oriPos = (3f / data.L) * 1.6f;
 
-            float L_2 = (float)(data.L / 2) * oriPos;
+            float L_2 = data.L / 2 * oriPos;
 
 
             linePrefab.transform.localScale = new Vector2(scale * 5, 0);
@@ -605,7 +605,7 @@ public class GameController : MonoBehaviour
 
         if (Stage.value >= stageComplete)
         {
-            PlayerPrefs.SetInt("lvdmk" + Level.value, (int)Stage.value);
+            PlayerPrefs.SetInt("lvdmk" + Level.value, Stage.value);
         }
 
 

@@ -100,7 +100,7 @@ public class GameController : MonoBehaviour
         txtNumber.text = Stage.value.ToString();
         if (data != null)
         {
-            float oriPos;
+            float spacing;
             switch (data.L)
             {
                 case 5:
@@ -110,9 +110,9 @@ public class GameController : MonoBehaviour
                     scale = 1f / data.L;
                     break;
             }
-            oriPos = (3f / data.L) * 1.6f;
+            spacing = (3f / data.L) * 1.6f;
 
-            float L_2 = data.L / 2 * oriPos;
+            float centerOffset = data.L / 2 * spacing;
 
 
             linePrefab.transform.localScale = new Vector2(scale * 5, 0);
@@ -138,7 +138,7 @@ public class GameController : MonoBehaviour
             int indexCount = 0;
             for (int index = 0; index < data.BX.Length; index++)
             {
-                go = Instantiate(batteryPrefab, new Vector2(data.BX[index] * oriPos - L_2, data.BY[index] * oriPos - L_2), Quaternion.Euler(Vector3.zero));
+                go = Instantiate(batteryPrefab, new Vector2(data.BX[index] * spacing - centerOffset, data.BY[index] * spacing - centerOffset), Quaternion.Euler(Vector3.zero));
                 go.transform.localScale = batteryPrefab.transform.localScale * scale;
                 system[indexCount] = go.GetComponent<LightenUpObject>();
                 system[indexCount].OnStart(0);
@@ -151,7 +151,7 @@ public class GameController : MonoBehaviour
 
             for (int index = 0; index < data.LX.Length; index++)
             {
-                go = Instantiate(lightBulbPrefab, new Vector2(data.LX[index] * oriPos - L_2, data.LY[index] * oriPos - L_2), Quaternion.Euler(Vector3.zero));
+                go = Instantiate(lightBulbPrefab, new Vector2(data.LX[index] * spacing - centerOffset, data.LY[index] * spacing - centerOffset), Quaternion.Euler(Vector3.zero));
                 system[indexCount] = go.GetComponent<LightenUpObject>();
                 system[indexCount].OnStart(data.CL[index]);
                 system[indexCount].HTF = data.HTFL[index];
@@ -171,100 +171,100 @@ public class GameController : MonoBehaviour
                 {
                     if (system[i1].transform.localPosition.y == system[i2].transform.localPosition.y)
                     {
-                        Int32 iX_1;
-                        Int32 iX_2;
+                        Int32 left;
+                        Int32 right;
 
                         if (system[i1].transform.localPosition.x < system[i2].transform.localPosition.x)
                         {
-                            iX_1 = i1;
-                            iX_2 = i2;
+                            left = i1;
+                            right = i2;
                         }
                         else
                         {
-                            iX_1 = i2;
-                            iX_2 = i1;
+                            left = i2;
+                            right = i1;
                         }
 
 
-                        if (system[iX_1].lineXUpper)
+                        if (system[left].lineXUpper)
                         {
-                            if (system[iX_1].lineXUpper.connectToObject.transform.localPosition.x > system[iX_2].transform.localPosition.x)
+                            if (system[left].lineXUpper.connectToObject.transform.localPosition.x > system[right].transform.localPosition.x)
                             {
-                                system[iX_1].lineXUpper.connectToObject = system[iX_2];
+                                system[left].lineXUpper.connectToObject = system[right];
 
-                                if (system[iX_2].lineXLower)
+                                if (system[right].lineXLower)
                                 {
-                                    system[iX_2].lineXLower.connectToObject = system[iX_1];
+                                    system[right].lineXLower.connectToObject = system[left];
                                 }
                                 else
                                 {
-                                    system[iX_2].lineXLower = new Line(system[iX_1]);
+                                    system[right].lineXLower = new Line(system[left]);
                                 }
                             }
                         }
                         else
                         {
-                            system[iX_1].lineXUpper = new Line(system[iX_2]);
-                            if (system[iX_2].lineXLower)
+                            system[left].lineXUpper = new Line(system[right]);
+                            if (system[right].lineXLower)
                             {
-                                system[iX_2].lineXLower.connectToObject = system[iX_1];
+                                system[right].lineXLower.connectToObject = system[left];
                             }
                             else
                             {
-                                system[iX_2].lineXLower = new Line(system[iX_1]);
+                                system[right].lineXLower = new Line(system[left]);
                             }
                         }
                     }
                     else if (system[i2].transform.localPosition.x == system[i1].transform.localPosition.x)
                     {
-                        Int32 jY_1;
-                        Int32 jY_2;
+                        Int32 bottom;
+                        Int32 top;
 
                         if (system[i1].transform.localPosition.y < system[i2].transform.localPosition.y)
                         {
-                            jY_1 = i1;
-                            jY_2 = i2;
+                            bottom = i1;
+                            top = i2;
                         }
                         else
                         {
-                            jY_1 = i2;
-                            jY_2 = i1;
+                            bottom = i2;
+                            top = i1;
                         }
 
 
-                        if (system[jY_1].lineYUpper)
+                        if (system[bottom].lineYUpper)
                         {
-                            if (system[jY_1].lineYUpper.connectToObject.transform.localPosition.y > system[jY_2].transform.localPosition.y)
+                            if (system[bottom].lineYUpper.connectToObject.transform.localPosition.y > system[top].transform.localPosition.y)
                             {
-                                system[jY_1].lineYUpper.connectToObject = system[jY_2];
+                                system[bottom].lineYUpper.connectToObject = system[top];
 
-                                if (system[jY_2].lineYLower)
+                                if (system[top].lineYLower)
                                 {
-                                    system[jY_2].lineYLower.connectToObject = system[jY_1];
+                                    system[top].lineYLower.connectToObject = system[bottom];
                                 }
                                 else
                                 {
-                                    system[jY_2].lineYLower = new Line(system[jY_1]);
+                                    system[top].lineYLower = new Line(system[bottom]);
                                 }
                             }
                         }
                         else
                         {
-                            system[jY_1].lineYUpper = new Line(system[jY_2]);
-                            if (system[jY_2].lineYLower)
+                            system[bottom].lineYUpper = new Line(system[top]);
+                            if (system[top].lineYLower)
                             {
-                                system[jY_2].lineYLower.connectToObject = system[jY_1];
+                                system[top].lineYLower.connectToObject = system[bottom];
                             }
                             else
                             {
-                                system[jY_2].lineYLower = new Line(system[jY_1]);
+                                system[top].lineYLower = new Line(system[bottom]);
                             }
                         }
                     }
                 }
             }
 
-            CrossoverLine go2;
+            CrossoverLine crossover;
             for (int i1 = 0; i1 < system.Length; i1++)
             {
                 for (i2 = 0; i2 < system.Length; i2++)
@@ -280,44 +280,44 @@ public class GameController : MonoBehaviour
                                 {
                                     if (system[i2].transform.localPosition.x < system[i1].lineXUpper.connectToObject.transform.localPosition.x)
                                     {
-                                        go2 = system[i1].lineXUpper.crossoverLine;
-                                        if (go2)
+                                        crossover = system[i1].lineXUpper.crossoverLine;
+                                        if (crossover)
                                         {
-                                            for (; go2.next; go2 = go2.next) ;
-                                            go2.AddLine(system[i2].lineYUpper);
+                                            for (; crossover.next; crossover = crossover.next) ;
+                                            crossover.AddLine(system[i2].lineYUpper);
                                         }
                                         else
                                         {
                                             system[i1].lineXUpper.crossoverLine = new CrossoverLine(system[i2].lineYUpper);
                                         }
 
-                                        go2 = system[i2].lineYUpper.crossoverLine;
-                                        if (go2)
+                                        crossover = system[i2].lineYUpper.crossoverLine;
+                                        if (crossover)
                                         {
-                                            for (; go2.next; go2 = go2.next) ;
-                                            go2.AddLine(system[i1].lineXUpper);
+                                            for (; crossover.next; crossover = crossover.next) ;
+                                            crossover.AddLine(system[i1].lineXUpper);
                                         }
                                         else
                                         {
                                             system[i2].lineYUpper.crossoverLine = new CrossoverLine(system[i1].lineXUpper);
                                         }
 
-                                        go2 = system[i1].lineXUpper.connectToObject.lineXLower.crossoverLine;
-                                        if (go2)
+                                        crossover = system[i1].lineXUpper.connectToObject.lineXLower.crossoverLine;
+                                        if (crossover)
                                         {
-                                            for (; go2.next; go2 = go2.next) ;
-                                            go2.AddLine(system[i2].lineYUpper);
+                                            for (; crossover.next; crossover = crossover.next) ;
+                                            crossover.AddLine(system[i2].lineYUpper);
                                         }
                                         else
                                         {
                                             system[i1].lineXUpper.connectToObject.lineXLower.crossoverLine = new CrossoverLine(system[i2].lineYUpper);
                                         }
 
-                                        go2 = system[i2].lineYUpper.connectToObject.lineYLower.crossoverLine;
-                                        if (go2)
+                                        crossover = system[i2].lineYUpper.connectToObject.lineYLower.crossoverLine;
+                                        if (crossover)
                                         {
-                                            for (; go2.next; go2 = go2.next) ;
-                                            go2.AddLine(system[i1].lineXUpper);
+                                            for (; crossover.next; crossover = crossover.next) ;
+                                            crossover.AddLine(system[i1].lineXUpper);
                                         }
                                         else
                                         {

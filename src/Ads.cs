@@ -7,7 +7,7 @@ public class Ads : MonoBehaviour
     public static Ads main;
 
     public enum ActionAfterCloseInterstitial { None, OpenStage }
-    public static ActionAfterCloseInterstitial actionAfterCloseIntertitial;
+    public static ActionAfterCloseInterstitial actionAfterCloseInterstitial;
 
     /// <summary>
     /// Seconds between interstitials while ads run.
@@ -65,9 +65,9 @@ public class Ads : MonoBehaviour
 
     void HandleInterstitialResult(ShowResult result)
     {
-        if (actionAfterCloseIntertitial == ActionAfterCloseInterstitial.OpenStage)
+        if (actionAfterCloseInterstitial == ActionAfterCloseInterstitial.OpenStage)
         {
-            actionAfterCloseIntertitial = ActionAfterCloseInterstitial.None;
+            actionAfterCloseInterstitial = ActionAfterCloseInterstitial.None;
             if (Stage.value > Stage.total)
             {
                 Controller.LoadLevelScene();

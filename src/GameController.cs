@@ -117,7 +117,7 @@ public class GameController : MonoBehaviour
 
             linePrefab.transform.localScale = new Vector2(scale * 5, 0);
 
-            LightenUpObject.matrixLenght = data.L;
+            LightenUpObject.matrixLength = data.L;
 
             LightenUpObject.scaleBulb = scale * lightBulbPrefab.transform.localScale.x;
             LightenUpObject.scaleBattery = scale * batteryPrefab.transform.localScale.x;
@@ -419,7 +419,7 @@ public class GameController : MonoBehaviour
                         {
                             if (system[i].lineYUpper.isSecondConnect)
                             {
-                                if (system[i].Diconnect(false, true, true))
+                                if (system[i].Disconnect(false, true, true))
                                 {
                                     hint--;
                                     numberHint.text = hint.ToString();
@@ -436,7 +436,7 @@ public class GameController : MonoBehaviour
                     {
                         if (system[i].lineYUpper.isFirstConnect)
                         {
-                            system[i].Diconnect(false, true, true);
+                            system[i].Disconnect(false, true, true);
                             hint--;
                             numberHint.text = hint.ToString();
                             PlayerPrefs.SetInt("Hint", hint);
@@ -453,7 +453,7 @@ public class GameController : MonoBehaviour
                         {
                             if (system[i].lineXUpper.isSecondConnect)
                             {
-                                if (system[i].Diconnect(true, true, true))
+                                if (system[i].Disconnect(true, true, true))
                                 {
                                     hint--;
                                     numberHint.text = hint.ToString();
@@ -470,7 +470,7 @@ public class GameController : MonoBehaviour
                     {
                         if (system[i].lineXUpper.isFirstConnect)
                         {
-                            if (system[i].Diconnect(true, true, true))
+                            if (system[i].Disconnect(true, true, true))
                             {
                                 hint--;
                                 numberHint.text = hint.ToString();
@@ -493,7 +493,7 @@ public class GameController : MonoBehaviour
     {
         if (historySystem)
         {
-            historySystem = historySystem.BackToLinghtenHistory();
+            historySystem = historySystem.BackToLightenHistory();
         }
     }
 
@@ -642,7 +642,7 @@ public class GameController : MonoBehaviour
                     {
                         showInter = false;
                         Ads.main.ShowInterstitial();
-                        Ads.actionAfterCloseIntertitial = Ads.ActionAfterCloseInterstitial.OpenStage;
+                        Ads.actionAfterCloseInterstitial = Ads.ActionAfterCloseInterstitial.OpenStage;
                         return;
                     }
                 }

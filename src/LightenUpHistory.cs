@@ -15,11 +15,11 @@ public class LightenUpHistory
         this.back = back;
     }
 
-    public LightenUpHistory BackToLinghtenHistory()
+    public LightenUpHistory BackToLightenHistory()
     {
         if (isConnect)
         {
-            lightObject.Diconnect(isX, isUpper, false);
+            lightObject.Disconnect(isX, isUpper, false);
         }
         else
         {

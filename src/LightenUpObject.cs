@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class LightenUpObject : MonoBehaviour
 {
-    public static byte matrixLenght;
+    public static byte matrixLength;
     public static float scaleBulb;
     public static float scaleBattery;
     public static float zoomScaleBulb;
@@ -98,7 +98,7 @@ public class LightenUpObject : MonoBehaviour
         return true;
     }
 
-    public bool Diconnect(bool isX, bool isUpper, bool record)
+    public bool Disconnect(bool isX, bool isUpper, bool record)
     {
         Line line = GetLine(isX, isUpper);
         if (!line || !line.isFirstConnect)

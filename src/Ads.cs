@@ -23,7 +23,7 @@ public class Ads : MonoBehaviour
         }
     }
 
-    public bool IsUnityAdsIsReady(string placement)
+    public bool IsUnityAdsReady(string placement)
     {
         return Advertisement.IsReady(placement);
     }
@@ -51,7 +51,7 @@ public class Ads : MonoBehaviour
         }
     }
 
-    public bool IsInterstitialIsReady()
+    public bool IsInterstitialReady()
     {
         return isStarted && Advertisement.IsReady("video");
     }

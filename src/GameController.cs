@@ -634,7 +634,7 @@ public class GameController : MonoBehaviour
         {
             callOnce = false;
 
-            if (Ads.main.IsInterstitialIsReady())
+            if (Ads.main.IsInterstitialReady())
             {
                 if (Level.value != 1 || Stage.value >= 6)
                 {

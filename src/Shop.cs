@@ -60,7 +60,7 @@ public class Shop : MonoBehaviour
     {
         while (this)
         {
-            if (Ads.main.IsUnityAdsIsReady("rewardedVideo"))
+            if (Ads.main.IsUnityAdsReady("rewardedVideo"))
             {
                 if (checkFirst)
                 {

@@ -116,7 +116,7 @@ public class ScreenTests
     {
         Start();
         Do("wait 10");
-        Assert.True(Ads.main.IsInterstitialIsReady());
+        Assert.True(Ads.main.IsInterstitialReady());
         foreach (string id in new[] { Purchaser.PRODUCT_BUY_12, Purchaser.PRODUCT_UNLOCKLV3, Purchaser.PRODUCT_REMOVE_ADS })
         {
             // Paid here by the test alone: the store stand-in never pays.
@@ -125,7 +125,7 @@ public class ScreenTests
         }
         Assert.Equal(12, PlayerPrefs.GetInt("Hint"));
         Assert.Equal(1, PlayerPrefs.GetInt("lvdmk3"));
-        Assert.False(Ads.main.IsInterstitialIsReady());
+        Assert.False(Ads.main.IsInterstitialReady());
         Do("click Level OnClick 3");
         Assert.Equal("Level 3", Text("NameLV"));
     }
